@@ -154,10 +154,10 @@ public class EffectManager : SingleMonoBehaviour<EffectManager>
 			}
 
 			speedEffectTrans.position = motorTrans.position + forwardVec * 50f + upVec * 2f;
-			// The rate is zeroed each step, so streaks only show in Play. For example, 100 km/h
+			// The rate is zeroed each step, so streaks only show in Started. For example, 100 km/h
 			// gives 20 particles per second.
 			speedEffectParticles.emissionRate = 0;
-			if (GameStateManager.gameState == GameStates.Play)
+			if (GameStateManager.gameState == GameState.Started)
 			{
 				speedEffectParticles.emissionRate = (int)(motorMover.GetSpeedKmh() * 0.2f);
 			}
@@ -260,7 +260,7 @@ public class EffectManager : SingleMonoBehaviour<EffectManager>
 				{
 					// The flash comes now and the sound follows 0.8 to 2.2 seconds later. The
 					// sound is skipped if by then the motor is in a tunnel or the game has left
-					// Play.
+					// Started.
 					StartCoroutine(WaitAndPlayThunderSound());
 					thunderTimer = 0;
 					thunderInterval = Random.Range(10, 30);
@@ -280,7 +280,7 @@ public class EffectManager : SingleMonoBehaviour<EffectManager>
 
 		if (!isMotorInTunnel)
 		{
-			if (GameStateManager.gameState == GameStates.Play)
+			if (GameStateManager.gameState == GameState.Started)
 			{
 				SingleMonoBehaviour<AudioManager>.Instance.PlayThunder();
 			}

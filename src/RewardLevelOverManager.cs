@@ -32,7 +32,7 @@ public class RewardLevelOverManager : MonoBehaviour
         SaveManager.SaveAllGameData();
         // The video button gets the raw amounts collected this run; doubling is shown only on the
         // labels in VideoSuccess.
-        btnVideoDouble.SetRewardType(CashOrGold.cash, RewardType.x2, MotorMover.eatAllCash, MotorMover.eatAllGold, true);
+        btnVideoDouble.SetRewardType(CashOrGold.Cash, RewardType.x2, MotorMover.eatAllCash, MotorMover.eatAllGold, true);
 
         int score = (int)GameManager.Instance.GetScore();
 

@@ -40,12 +40,12 @@ public class RewardTips : MonoBehaviour
         goldObj.SetActive(false);
         cashAndGoldObj.SetActive(false);
 
-        if (type == CashOrGold.cash)
+        if (type == CashOrGold.Cash)
         {
             lblCash.text = cashCount.ToString();
             cashObj.SetActive(true);
         }
-        else if (type == CashOrGold.gold)
+        else if (type == CashOrGold.Gold)
         {
             lblGold.text = goldCount.ToString();
             goldObj.SetActive(true);

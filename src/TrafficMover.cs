@@ -136,7 +136,7 @@ public class TrafficMover : MonoBehaviour
     lightGround = trans.Find("tr_light_ground").gameObject;
     // lightMat is only fetched in the else branch. isLightGroundActive guards the only place that
     // reads it.
-    if (Globals.graphicsQuality == GraphicsQuality.Low || GameStateManager.timeOfDay == TimeOfDay.Day)
+    if (Globals.graphicsQuality == GraphicsQuality.Low || GameStateManager.timeOfDay == TimeOfDay.Noon)
     {
       isLightGroundActive = false;
       lightGround.SetActive(false);
@@ -324,7 +324,7 @@ public class TrafficMover : MonoBehaviour
 
           // In daytime the lights follow the tunnel state. At other times Activate already set
           // them.
-          if (GameStateManager.timeOfDay == TimeOfDay.Day)
+          if (GameStateManager.timeOfDay == TimeOfDay.Noon)
           {
             if (!isOnOppositeLane)
             {
@@ -400,7 +400,7 @@ public class TrafficMover : MonoBehaviour
 
         // A daytime oncoming car in the player's lane flashes its headlights once, when it is
         // between 40 and 74 ahead.
-        if (GameStateManager.timeOfDay == TimeOfDay.Day && !hasDoneSelector && isOnOppositeLane && motorMover.isOnOppositeLane && laneId == motorMover.laneId && diff > 40 && diff < 74)
+        if (GameStateManager.timeOfDay == TimeOfDay.Noon && !hasDoneSelector && isOnOppositeLane && motorMover.isOnOppositeLane && laneId == motorMover.laneId && diff > 40 && diff < 74)
         {
           hasDoneSelector = true;
           StartCoroutine(StartSelector());

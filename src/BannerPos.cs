@@ -1,0 +1,12 @@
+public enum BannerPos
+{
+	TopLeft,
+	Top,
+	TopRight,
+	Left,
+	Center,
+	Right,
+	BottomLeft,
+	Bottom,
+	BottomRight
+}

@@ -1,0 +1,5 @@
+public enum CashOrGold
+{
+	Cash,
+	Gold
+}

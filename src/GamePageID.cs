@@ -1,0 +1,6 @@
+public enum GamePageID
+{
+	enterGameLoading,
+	win,
+	fail
+}

@@ -1,0 +1,6 @@
+public enum GameTimeState
+{
+	Front,
+	Middle,
+	After
+}

@@ -1,0 +1,5 @@
+public enum GetConsumeProperty
+{
+	UPGRADE_MOTOR,
+	UPGRADE_MOTORING
+}

@@ -1,0 +1,7 @@
+public enum GraphicsQuality
+{
+	VeryLow,
+	Low,
+	Medium,
+	High
+}

@@ -1,0 +1,7 @@
+public enum Location
+{
+	Highway,
+	Desert,
+	City,
+	Winter
+}

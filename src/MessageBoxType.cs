@@ -1,0 +1,6 @@
+public enum MessageBoxType
+{
+	Info,
+	PopupIAPRequest,
+	PopupIAPResult
+}

@@ -1,0 +1,7 @@
+[System.Serializable]
+public class Mission
+{
+	public Location location;
+	public DifficultyMode difficultyMode;
+	public TimeOfDay timeOfDay;
+}

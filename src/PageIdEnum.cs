@@ -1,0 +1,5 @@
+public enum PageIdEnum
+{
+	win = 1,
+	fail = 2
+}

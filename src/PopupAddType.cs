@@ -1,0 +1,5 @@
+public enum PopupAddType
+{
+	EndlessAd,
+	InGameAd
+}

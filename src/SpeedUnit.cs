@@ -1,0 +1,4 @@
+public enum SpeedUnit
+{
+	Kmh
+}

@@ -1,0 +1,5 @@
+public enum WheelieState
+{
+	None,
+	Wheeling
+}

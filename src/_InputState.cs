@@ -1,0 +1,6 @@
+public enum _InputState
+{
+	Down,
+	On,
+	Up
+}

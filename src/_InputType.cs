@@ -1,0 +1,7 @@
+public enum _InputType
+{
+	None,
+	Touch,
+	Mouse1,
+	Mouse2
+}

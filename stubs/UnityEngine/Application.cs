@@ -1,0 +1,43 @@
+// Stand-in for UnityEngine.Application: the platform (Android unless the host sets another), the data folder holding Resources/.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Application
+	{
+		internal static readonly string savePath = Path.Combine(AppContext.BaseDirectory, "Data");
+		internal static string lastOpenedURL;
+
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+
+		public static string dataPath
+		{
+			get
+			{
+				string path = Path.Combine(savePath, "Assets");
+				Directory.CreateDirectory(Path.Combine(path, "Resources"));
+				return path;
+			}
+		}
+
+		public static int targetFrameRate { get; set; } = -1;
+
+		public static void OpenURL(string url) => lastOpenedURL = url;
+
+		internal static void Reset()
+		{
+			platform = RuntimePlatform.Android;
+			targetFrameRate = -1;
+			lastOpenedURL = null;
+		}
+	}
+
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		WindowsEditor = 7,
+		IPhonePlayer = 8,
+		Android = 11
+	}
+}

@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine's QualitySettings: keeps the quality level.
+namespace UnityEngine
+{
+	public static class QualitySettings
+	{
+		static int level;
+
+		public static void SetQualityLevel(int index) { level = index; }
+
+		public static int GetQualityLevel() { return level; }
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine's RenderTexture (no rendering).
+namespace UnityEngine
+{
+	public class RenderTexture : Texture
+	{
+	}
+}
