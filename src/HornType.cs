@@ -1,4 +1,5 @@
 public enum HornType
 {
+	Car,
 	Truck
 }

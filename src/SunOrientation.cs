@@ -1,4 +1,5 @@
 public enum SunOrientation
 {
+	Left,
 	Right
 }
