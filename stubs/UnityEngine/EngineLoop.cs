@@ -93,7 +93,11 @@ namespace UnityEngine
 			Input.Reset();
 			SceneManager.Reset();
 			Application.Reset();
-			PlayerPrefs.Reset(keepSavedData);
+			PlayerPrefs.Reset();
+			if (!keepSavedData && System.IO.Directory.Exists(Application.savePath))
+			{
+				System.IO.Directory.Delete(Application.savePath, true);
+			}
 			SwiftSDK.answerPaid = false;
 			AndroidJavaClass.calls.Clear();
 		}

@@ -36,13 +36,6 @@ namespace UnityEngine
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
 		}
 
-		internal static void Reset(bool keepSavedData)
-		{
-			values = null;
-			if (!keepSavedData && File.Exists(FilePath))
-			{
-				File.Delete(FilePath);
-			}
-		}
+		internal static void Reset() => values = null;
 	}
 }
