@@ -58,6 +58,7 @@ public class RewardLevelMenuManager : MonoBehaviour
             // Assumes the tutorial array has at least one entry whenever state 1 is reached.
             panelRewardlevelTutorial[0].SetActive(true);
         }
+        cding = true;
 
     }
 
