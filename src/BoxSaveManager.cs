@@ -17,7 +17,6 @@ public class BoxSaveManager
 
 	public static void UpdateBox(List<TreasureBox> list)
 	{
-		treasureBoxList.Clear();
 		// The list is replaced by the caller's instance, so later edits to either one affect the
 		// saved data.
 		treasureBoxList = list;
