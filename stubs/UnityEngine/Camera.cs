@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Camera (no rendering): keeps its settings and projects points through a perspective view.
+// Stand-in for UnityEngine's Camera (no rendering): keeps its settings and projects points through a perspective or orthographic view.
 using System;
 using System.Linq;
 
@@ -16,6 +16,7 @@ namespace UnityEngine
 		}
 
 		public float fieldOfView { get; set; } = 60f;
+		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public float nearClipPlane { get; set; } = 0.3f;
 
@@ -25,7 +26,7 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float h = p.z * TanHalfFov;
+			float h = orthographic ? orthographicSize : p.z * TanHalfFov;
 			return new Vector3((p.x / (h * Aspect) + 1f) * 0.5f * Screen.width, (p.y / h + 1f) * 0.5f * Screen.height, p.z);
 		}
 
@@ -36,7 +37,7 @@ namespace UnityEngine
 
 		public Vector3 ViewportToWorldPoint(Vector3 position)
 		{
-			float h = position.z * TanHalfFov;
+			float h = orthographic ? orthographicSize : position.z * TanHalfFov;
 			Vector3 p = new Vector3((position.x * 2f - 1f) * h * Aspect, (position.y * 2f - 1f) * h, position.z);
 			return transform.position + transform.rotation * p;
 		}
