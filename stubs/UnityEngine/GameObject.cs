@@ -108,6 +108,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component
 		{
 			var c = (T)Activator.CreateInstance(typeof(T), true);
+			FillSerializedFields(c, 0);
 			c.go = this;
 			components.Add(c);
 			if (activeInHierarchy)
@@ -120,6 +121,36 @@ namespace UnityEngine
 				}
 			}
 			return c;
+		}
+
+		/// <summary>Unity's serializer gives a new component empty arrays and lists and instances of its [Serializable] classes.</summary>
+		static void FillSerializedFields(object target, int depth)
+		{
+			for (Type t = target.GetType(); t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type ft = f.FieldType;
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized || f.GetValue(target) != null)
+					{
+						continue;
+					}
+					if (ft.IsArray)
+					{
+						f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
+					}
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+					{
+						f.SetValue(target, Activator.CreateInstance(ft));
+					}
+					else if (ft.IsClass && ft.IsSerializable && depth < 7 && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+					{
+						object value = Activator.CreateInstance(ft);
+						FillSerializedFields(value, depth + 1);
+						f.SetValue(target, value);
+					}
+				}
+			}
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag) => EngineLoop.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
