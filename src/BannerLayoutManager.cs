@@ -13,6 +13,7 @@ public class BannerLayoutManager : MonoBehaviour
         for (int i = 0; i < layouts.Length; i++)
         {
             btnCloses[i] = layouts[i].gameObject.transform.Find("btnClose").GetComponent<UIButton>();
+            EventDelegate.Add(btnCloses[i].onClick, Btn_CloseClick);
         }
     }
 

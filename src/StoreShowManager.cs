@@ -14,6 +14,11 @@ public class StoreShowManager : MonoBehaviour
 	FullScreenLayoutManager fullM;
 	VideoLayoutManager videoM;
 
+	void Start()
+	{
+		EventDelegate.Add(closeBtn.onClick, Btn_CloseStoreBtnClick);
+	}
+
 	public void Show(FullScreenLayoutManager _full,VideoLayoutManager _video, bool _video_ing,bool _isvideo)
 	{
 		fullM = _full;
