@@ -64,7 +64,7 @@ public class TrafficManager : SingleMonoBehaviour<TrafficManager>
 			return;
 		}
 		float motorZ = motorMover.GetPosZ();
-		// At the start of a race (or after the bike was moved back) spawning restarts just ahead.
+		// At the start of a race (or once the bike has got past the next spawn point) spawning restarts just ahead.
 		if (nextSpawnZ < motorZ)
 		{
 			nextSpawnZ = motorZ + firstSpawnDistance;
