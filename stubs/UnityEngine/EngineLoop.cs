@@ -66,6 +66,10 @@ namespace UnityEngine
 				}
 			}
 			Broadcast("LateUpdate");
+			foreach (Behaviour b in Behaviours().Where(b => Alive(b) && b.GetComponent<Camera>() is Camera c && Alive(c)))
+			{
+				Send(b, "OnPreRender");
+			}
 			Broadcast("OnGUI");
 			Input.EndFrame();
 			foreach (var d in doomed.ToList())
