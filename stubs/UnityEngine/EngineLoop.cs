@@ -70,6 +70,7 @@ namespace UnityEngine
 			{
 				Send(b, "OnPreRender");
 			}
+			GUILayout.texts.Clear();
 			Broadcast("OnGUI");
 			Input.EndFrame();
 			foreach (var d in doomed.ToList())

@@ -207,6 +207,8 @@ public class EffectsTests
 		glow.colorB = Color.white;
 		glow.speed = 0.25f;
 		var cubemapper = TestScene.Add<Cubemapper.CubemapGenerator>();
+		TestScene.Add<MotorMover>("Motor").gameObject.tag = "Motor";
+		TestScene.Add<DebugStreamer>();
 		TestScene.Play();
 		TestScene.Run(1f);
 		Assert.Same(fade.texture, GUI.lastTexture);
@@ -214,6 +216,7 @@ public class EffectsTests
 		Assert.Same(blit.glowEffect.postEffectsRenderTexture, Graphics.lastSource);
 		Assert.Equal(0.25f, glow.glowMaterial.GetColor("_GlowColorMult").r, 3);
 		Assert.True(cubemapper == null);
+		Assert.Equal(new[] { "Max Speed: 288", "Max Rpm: 10000", "Rpm: 0", "Gear: 0" }, GUILayout.texts);
 		TestScene.Run(4f);
 		Assert.Equal(0.75f, glow.glowMaterial.GetColor("_GlowColorMult").r, 3);
 		Assert.True(fade == null);
