@@ -27,8 +27,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount => children.Count;
-
 		public Vector3 position
 		{
 			get => parentTrans == null ? localPosition : parentTrans.TransformPoint(localPosition);
