@@ -30,21 +30,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target) { }
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			if (original is GameObject go)
-			{
-				return (T)(Object)Clone(go);
-			}
-			if (original is Component c)
-			{
-				GameObject copy = Clone(c.gameObject);
-				return (T)(Object)copy.components[c.gameObject.components.IndexOf(c)];
-			}
-			T raw = (T)original.MemberwiseClone();
-			raw.name = original.name + "(Clone)";
-			return raw;
-		}
+		public static T Instantiate<T>(T original) where T : Object => (T)(Object)Clone((GameObject)(Object)original);
 
 		static GameObject Clone(GameObject original)
 		{

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -10,25 +9,6 @@ public class BikePurchaseTests
 	static InGameHUDManager hud;
 	static MenuMessageManager box;
 	static BuyTrialMotormanager trial;
-
-	// Each unset widget or object field gets a child of its own name; the upgrade rows are filled the same way.
-	static T Fill<T>(T c) where T : Component
-	{
-		foreach (FieldInfo f in c.GetType().GetFields())
-		{
-			bool own = f.FieldType == typeof(UpgradeManager) || f.FieldType == typeof(UpgradeItemManager);
-			if (f.GetValue(c) != null || !(f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))
-				|| f.FieldType.Assembly == typeof(PlayerStats).Assembly && !own)
-			{
-				continue;
-			}
-			var go = new GameObject(f.Name);
-			go.transform.parent = c.transform;
-			object v = f.FieldType == typeof(GameObject) ? go : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null);
-			f.SetValue(c, own ? Fill((Component)v) : v);
-		}
-		return c;
-	}
 
 	// A race scene: bike 0 owned and selected, bike 1 for 1000 cash, bike 2 for 50 gold, bike 3 sold in the store.
 	static PanelUpgradeManager Race()
@@ -51,12 +31,13 @@ public class BikePurchaseTests
 		bikes[2].isGold = true;
 		bikes[3].isIAP = true;
 		bikes[3].iapId_Android = "bike3";
-		hud = Fill(TestScene.Add<InGameHUDManager>());
-		box = Fill(TestScene.Add<MenuMessageManager>());
-		trial = Fill(TestScene.Add<BuyTrialMotormanager>());
+		hud = TestScene.Fill(TestScene.Add<InGameHUDManager>());
+		box = TestScene.Fill(TestScene.Add<MenuMessageManager>());
+		trial = TestScene.Fill(TestScene.Add<BuyTrialMotormanager>());
 		TestScene.Add<PopupIAPManager>();
 		TestScene.Add<AudioManager>();
-		PanelUpgradeManager panel = Fill(TestScene.Add<PanelUpgradeManager>());
+		PanelUpgradeManager panel = TestScene.Fill(TestScene.Add<PanelUpgradeManager>());
+		panel.upgradeMgr = TestScene.Upgrades(panel);
 		TweenScale tween = panel.carSpriteTween.gameObject.AddComponent<TweenScale>();
 		tween.from = Vector3.zero;
 		tween.enabled = false;

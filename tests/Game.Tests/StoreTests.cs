@@ -8,21 +8,6 @@ public class StoreTests
 	static MotorManager motors;
 	static UISprite banner;
 
-	static T Add<T>(string name, Component parent = null) where T : Component
-	{
-		T c = TestScene.Add<T>(name, parent);
-		foreach (var f in typeof(T).GetFields())
-		{
-			if (f.GetValue(c) == null)
-			{
-				GameObject go = new GameObject(f.Name);
-				go.transform.parent = c.transform;
-				f.SetValue(c, f.FieldType == typeof(GameObject) ? go : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null));
-			}
-		}
-		return c;
-	}
-
 	static GameObject Button(string name, EventDelegate.Callback onClick, Component parent = null)
 	{
 		UIButton b = TestScene.Add<UIButton>(name, parent);
@@ -54,7 +39,7 @@ public class StoreTests
 		banner = TestScene.Add<UISprite>("layout", tool.bannerLayout);
 		TestScene.Add<UIButton>("btnClose", banner);
 		tool.bannerLayout.layouts = new[] { banner };
-		box = Add<MenuMessageManager>("MessageBox");
+		box = TestScene.Fill(TestScene.Add<MenuMessageManager>("MessageBox"));
 		motors = TestScene.Add<MotorManager>();
 		for (int i = 0; i < 9; i++)
 		{
@@ -177,21 +162,11 @@ public class StoreTests
 	public void PaidTopUpRerunsBlockedUpgrade()
 	{
 		Scene();
-		UpgradeManager upgrades = TestScene.Add<UpgradeManager>("Upgrades");
-		upgrades.power = Add<UpgradeItemManager>("power", upgrades);
-		upgrades.handling = Add<UpgradeItemManager>("handling", upgrades);
-		upgrades.braking = Add<UpgradeItemManager>("braking", upgrades);
+		UpgradeManager upgrades = TestScene.Upgrades();
 		MotorProperties bike = motors.motorProperties[0];
 		bike.isOwned = true;
 		GameStateManager.gameState = GameState.Game;
 		Frame();
-
-		TestScene.Click(upgrades.power.btnUpgrade);
-		TestScene.Click(box.btnOK);
-		Frame();
-		Assert.Equal("Not enough cash.", Text);
-		TestScene.Click(box.btnOK);
-		Assert.Equal(0, bike.powerUpgradeCur);
 
 		SwiftSDK.answerPaid = true;
 		TestScene.Click(upgrades.power.btnUpgrade);

@@ -53,6 +53,32 @@ static class TestScene
 		return go.AddComponent<T>();
 	}
 
+	/// <summary>Gives each empty widget or object field of c a child of that name, as a prefab holds them.</summary>
+	public static T Fill<T>(T c) where T : Component
+	{
+		foreach (FieldInfo f in c.GetType().GetFields())
+		{
+			if (f.GetValue(c) == null && (f.FieldType == typeof(GameObject)
+				|| typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(PlayerStats).Assembly))
+			{
+				var go = new GameObject(f.Name);
+				go.transform.parent = c.transform;
+				f.SetValue(c, f.FieldType == typeof(GameObject) ? go : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null));
+			}
+		}
+		return c;
+	}
+
+	/// <summary>An UpgradeManager with its power, handling and braking rows.</summary>
+	public static UpgradeManager Upgrades(Component parent = null)
+	{
+		UpgradeManager up = Fill(Add<UpgradeManager>("Upgrades", parent));
+		up.power = Fill(Add<UpgradeItemManager>("power", up));
+		up.handling = Fill(Add<UpgradeItemManager>("handling", up));
+		up.braking = Fill(Add<UpgradeItemManager>("braking", up));
+		return up;
+	}
+
 	public static void Play() => root.SetActive(true);
 
 	public static void Run(float seconds, float dt = 0.02f)

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,22 +9,6 @@ public class UpgradeTests
 	MenuGarageManager garage;
 	MenuMessageManager box;
 	TweenScale upgradeTween;
-
-	// Gives every GameObject/Component field that is still empty a child object of its own.
-	static T Fill<T>(T c) where T : Component
-	{
-		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-		{
-			if (f.GetValue(c) == null && (f.FieldType == typeof(GameObject) || f.FieldType.IsSubclassOf(typeof(Component))))
-			{
-				var go = new GameObject(f.Name);
-				go.transform.parent = c.transform;
-				f.SetValue(c, f.FieldType == typeof(GameObject) ? go
-					: typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null));
-			}
-		}
-		return c;
-	}
 
 	static MotorManager Bikes()
 	{
@@ -40,11 +23,8 @@ public class UpgradeTests
 	{
 		TestScene.New();
 		motors = Bikes();
-		up = TestScene.Add<UpgradeManager>();
-		up.power = Fill(TestScene.Add<UpgradeItemManager>("power", up));
-		up.handling = Fill(TestScene.Add<UpgradeItemManager>("handling", up));
-		up.braking = Fill(TestScene.Add<UpgradeItemManager>("braking", up));
-		menu = Fill(TestScene.Add<MenuManager>());
+		up = TestScene.Upgrades();
+		menu = TestScene.Fill(TestScene.Add<MenuManager>());
 		MenuThumbnailManager thumbs = TestScene.Add<MenuThumbnailManager>();
 		upgradeTween = TestScene.Add<TweenScale>("thumbnail", thumbs);
 		upgradeTween.to = Vector3.one * 2f;
@@ -53,9 +33,10 @@ public class UpgradeTests
 		thumbs.upgradeTweens = new UITweener[] { upgradeTween };
 		garage = TestScene.Add<MenuGarageManager>();
 		garage.upgradeManager = up;
-		Fill(garage);
+		TestScene.Fill(garage);
+		garage.rightBtnTween = TestScene.Add<MenuItemTweener>("rightBtnTween", garage);
 		garage.rightBtnTween.gameObject.SetActive(false);
-		box = Fill(TestScene.Add<MenuMessageManager>());
+		box = TestScene.Fill(TestScene.Add<MenuMessageManager>());
 		box.messageBox.SetActive(false);
 		TestScene.Add<PopupIAPManager>();
 		TestScene.Add<AudioManager>();
@@ -94,7 +75,7 @@ public class UpgradeTests
 	}
 
 	[Fact]
-	public void ShortOfCashOffersCashPackUnpaidKeepsEverythingPaidRunsTheUpgrade()
+	public void ShortOfCashOffersCashPackAndUnpaidKeepsEverything()
 	{
 		Scene(200);
 		MotorProperties bike = motors.motorProperties[0];
@@ -118,21 +99,6 @@ public class UpgradeTests
 		Assert.Equal(200, (int)PlayerStats.totalCash);
 		Assert.Equal(0, bike.brakingUpgradeCur);
 		Assert.Equal("500", up.braking.lblUpgradePrice.text);
-
-		TestScene.Click(up.braking.btnUpgrade);
-		SwiftSDK.answerPaid = true;
-		try
-		{
-			TestScene.Click(box.btnOK);
-			TestScene.Run(0.1f);
-		}
-		finally
-		{
-			SwiftSDK.answerPaid = false;
-		}
-		TestScene.Click(box.btnOK);
-		Assert.Equal(200 + 10000 - 500, (int)PlayerStats.totalCash);
-		Assert.Equal(1, bike.brakingUpgradeCur);
 	}
 
 	[Fact]

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Video;
 using Xunit;
@@ -15,19 +14,6 @@ public class VideoRewardTests
 	RewardTips tips;
 	static bool Muted => AudioManager.Instance.MusicMute;
 	VideoParam param = new VideoParam { hasTimeCount = true, TimeCountShowTime = 1, hasTimeSlider = true, hasMuteBtn = true, muteBtnShowTime = 2, hasDownLoad = true, downloadShowTime = 2, hasSkipBtn = true, skipBtnShowTime = 3 };
-
-	// Each empty UI or GameObject field gets a child, as the prefab holds them.
-	static T Make<T>(string name, Component parent = null) where T : Component
-	{
-		T c = Add<T>(name, parent);
-		foreach (FieldInfo f in typeof(T).GetFields())
-			if (f.GetValue(c) == null && (f.FieldType == typeof(GameObject) || f.FieldType.Name.StartsWith("UI")))
-			{
-				Component w = (Component)typeof(TestScene).GetMethod("Add").MakeGenericMethod(f.FieldType == typeof(GameObject) ? typeof(UISprite) : f.FieldType).Invoke(null, new object[] { f.Name, c });
-				f.SetValue(c, f.FieldType == typeof(GameObject) ? w.gameObject : w);
-			}
-		return c;
-	}
 
 	void Scene(bool fake = true)
 	{
@@ -46,12 +32,12 @@ public class VideoRewardTests
 		ads = Add<FakeAdsTool>("Ads");
 		ads.player = ads.gameObject.AddComponent<VideoPlayer>();
 		ads.videos = new[] { new VideoClip("ad", 5, 30) };
-		layout = Make<VideoLayoutManager>("Video", ads);
-		picture = Make<FullScreenLayoutManager>("Picture", ads);
-		closing = Make<FullScreenLayoutManager>("Closing", ads);
+		layout = Fill(Add<VideoLayoutManager>("Video", ads));
+		picture = Fill(Add<FullScreenLayoutManager>("Picture", ads));
+		closing = Fill(Add<FullScreenLayoutManager>("Closing", ads));
 		ads.videoLayouts = new[] { layout };
 		ads.fullScreenLayouts = new[] { picture, closing };
-		ads.store = Make<StoreShowManager>("Store", ads);
+		ads.store = Fill(Add<StoreShowManager>("Store", ads));
 		ads.bannerLayout = Add<BannerLayoutManager>("Banner", ads);
 		ads.bannerLayout.layouts = new UISprite[9];
 		for (int i = 0; i < 9; i++)
@@ -62,10 +48,10 @@ public class VideoRewardTests
 		}
 		foreach (Component c in new Component[] { layout, picture, closing, ads.store.storeObj.transform })
 			c.gameObject.SetActive(false);
-		video = Make<VideoButton>("VideoButton");
+		video = Fill(Add<VideoButton>("VideoButton"));
 		video.showType = Free;
 		video.cdTime = 300;
-		tips = Make<RewardTips>("RewardTips");
+		tips = Fill(Add<RewardTips>("RewardTips"));
 		Play();
 		Run(0.02f);
 	}
