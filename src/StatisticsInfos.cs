@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Stands in for the analytics service: each event is logged through Debug.Log.
+/// Stands in for the analytics service: each report is logged through Debug.Log.
 /// </summary>
 public class StatisticsInfos
 {
@@ -17,7 +17,15 @@ public class StatisticsInfos
 
 	public static void SendPlayerCarInfo()
 	{
-		Debug.Log("Statistics: selected bike " + GameStateManager.selectedMotorIndex + ", bikes owned " + MotorManager.motorOwningStates.FindAll(owned => owned).Count);
+		int ownedMotors = 0;
+		for (int i = 0; i < MotorManager.motorOwningStates.Count; i++)
+		{
+			if (MotorManager.motorOwningStates[i])
+			{
+				ownedMotors++;
+			}
+		}
+		Debug.Log("Statistics: selected bike " + GameStateManager.selectedMotorIndex + ", bikes owned " + ownedMotors);
 	}
 
 	public static void SendEndRewardLevel(int motorIndex, int cash)

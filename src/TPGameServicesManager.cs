@@ -11,7 +11,14 @@ public class TPGameServicesManager
 
 	public static void PostMenuAchievements()
 	{
-		int ownedMotors = MotorManager.motorOwningStates.FindAll(owned => owned).Count;
+		int ownedMotors = 0;
+		for (int i = 0; i < MotorManager.motorOwningStates.Count; i++)
+		{
+			if (MotorManager.motorOwningStates[i])
+			{
+				ownedMotors++;
+			}
+		}
 		Debug.Log("Achievements posted for " + avatarName + ": level " + PlayerStats.level + ", bikes owned " + ownedMotors);
 	}
 }

@@ -59,6 +59,12 @@ public static class TPIAPManager
 	public static bool giveBonusKeyAfterCashPurchase;
 	public static bool giveBonusKeyAfterGoldPurchase;
 
+	/// <summary>
+	/// The callbacks of the bike or gift purchase under way.
+	/// </summary>
+	private static Action<string> nonconsumableSuccess;
+	private static Action<string> nonconsumableFail;
+
 	public static string GetBikePrice(string productId)
 	{
 		return bikePrice;
@@ -70,29 +76,10 @@ public static class TPIAPManager
 	/// </summary>
 	public static void PurchaseNonconsumableProduct(string productId, Action<string> onSuccess = null, Action<string> onFail = null)
 	{
+		nonconsumableSuccess = onSuccess;
+		nonconsumableFail = onFail;
 		// Position 1: a one-time purchase (PopupIAPManager sends 2 and 3 for packs).
-		PaymentTool.PurchaseProduct(productId, 1, PlayerStats.level, delegate(string id)
-		{
-			GiveBike(id);
-			if (onSuccess != null)
-			{
-				onSuccess(id);
-			}
-			else
-			{
-				SingleMonoBehaviour<MenuMessageManager>.Instance.Show(MessageBoxType.Info, LanguageHelper.GetMessagePurchaseSuccessText(), LanguageHelper.GetOkText(), true);
-			}
-		}, delegate(string id)
-		{
-			if (onFail != null)
-			{
-				onFail(id);
-			}
-			else
-			{
-				SingleMonoBehaviour<MenuMessageManager>.Instance.HideMessageBox();
-			}
-		});
+		PaymentTool.PurchaseProduct(productId, 1, PlayerStats.level, new Action<string>(OnNonconsumablePaid), new Action<string>(OnNonconsumableFailed));
 	}
 
 	/// <summary>
@@ -102,6 +89,31 @@ public static class TPIAPManager
 	public static void PurchaseConsumableProduct(string productId, int consumeType)
 	{
 		PaymentTool.PurchaseProduct(productId, consumeType, PlayerStats.level, OnConsumablePaid, OnConsumableFailed);
+	}
+
+	static void OnNonconsumablePaid(string productId)
+	{
+		GiveBike(productId);
+		if (nonconsumableSuccess != null)
+		{
+			nonconsumableSuccess(productId);
+		}
+		else
+		{
+			SingleMonoBehaviour<MenuMessageManager>.Instance.Show(MessageBoxType.Info, LanguageHelper.GetMessagePurchaseSuccessText(), LanguageHelper.GetOkText(), true);
+		}
+	}
+
+	static void OnNonconsumableFailed(string productId)
+	{
+		if (nonconsumableFail != null)
+		{
+			nonconsumableFail(productId);
+		}
+		else
+		{
+			SingleMonoBehaviour<MenuMessageManager>.Instance.HideMessageBox();
+		}
 	}
 
 	static void GiveBike(string productId)

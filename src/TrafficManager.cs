@@ -82,7 +82,14 @@ public class TrafficManager : SingleMonoBehaviour<TrafficManager>
 		{
 			return;
 		}
-		List<TrafficVehicle> freeVehicles = trafficVehicles.FindAll(v => !v.trafficMover.isActive);
+		List<TrafficVehicle> freeVehicles = new List<TrafficVehicle>();
+		for (int i = 0; i < trafficVehicles.Count; i++)
+		{
+			if (!trafficVehicles[i].trafficMover.isActive)
+			{
+				freeVehicles.Add(trafficVehicles[i]);
+			}
+		}
 		if (freeVehicles.Count == 0)
 		{
 			return;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application: the platform (Android unless the host sets another), the data folder holding Resources/.
+// Stand-in for UnityEngine.Application: the platform (Android unless a test sets another), the data folder holding Resources/.
 using System;
 using System.IO;
 
@@ -9,7 +9,7 @@ namespace UnityEngine
 		internal static readonly string savePath = Path.Combine(AppContext.BaseDirectory, "Data");
 		internal static string lastOpenedURL;
 
-		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+		public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.Android;
 
 		public static string dataPath
 		{

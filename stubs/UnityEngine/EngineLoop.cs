@@ -8,7 +8,6 @@ using System.Runtime.CompilerServices;
 using UnityEngine.SceneManagement;
 
 [assembly: InternalsVisibleTo("Game.Tests")]
-[assembly: InternalsVisibleTo("Host")]
 
 namespace UnityEngine
 {

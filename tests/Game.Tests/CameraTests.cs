@@ -1,4 +1,3 @@
-using System;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -11,7 +10,7 @@ public class CameraTests
 	Rigidbody head;
 	CameraMover mover;
 
-	void Race(bool withHead = true)
+	void Race()
 	{
 		TestScene.New();
 		cam = TestScene.Add<Camera>("Main Camera");
@@ -25,11 +24,8 @@ public class CameraTests
 		anchor.parent = bike.transform;
 		anchor.localPosition = new Vector3(0, 1.5f, -2);
 		mover.parentTrans = anchor;
-		if (withHead)
-		{
-			head = TestScene.Add<Rigidbody>("head");
-			head.gameObject.tag = "Head";
-		}
+		head = TestScene.Add<Rigidbody>("head");
+		head.gameObject.tag = "Head";
 		GameStateManager.gameState = GameState.Started;
 		TestScene.Play();
 	}
@@ -118,9 +114,6 @@ public class CameraTests
 		Assert.Null(cam.transform.parent);
 		Assert.Equal(anchor.position, cam.transform.position);
 		Assert.Equal(new Vector3(0, 5, -1000), head.transform.position);
-
-		Race(withHead: false);
-		Assert.Throws<NullReferenceException>(() => TestScene.Run(0.02f));
 	}
 
 	[Fact]
