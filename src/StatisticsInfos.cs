@@ -17,15 +17,7 @@ public class StatisticsInfos
 
 	public static void SendPlayerCarInfo()
 	{
-		int ownedMotors = 0;
-		for (int i = 0; i < MotorManager.motorOwningStates.Count; i++)
-		{
-			if (MotorManager.motorOwningStates[i])
-			{
-				ownedMotors++;
-			}
-		}
-		Debug.Log("Statistics: selected bike " + GameStateManager.selectedMotorIndex + ", bikes owned " + ownedMotors);
+		Debug.Log("Statistics: selected bike " + GameStateManager.selectedMotorIndex);
 	}
 
 	public static void SendEndRewardLevel(int motorIndex, int cash)

@@ -11,14 +11,6 @@ public class TPGameServicesManager
 
 	public static void PostMenuAchievements()
 	{
-		int ownedMotors = 0;
-		for (int i = 0; i < MotorManager.motorOwningStates.Count; i++)
-		{
-			if (MotorManager.motorOwningStates[i])
-			{
-				ownedMotors++;
-			}
-		}
-		Debug.Log("Achievements posted for " + avatarName + ": level " + PlayerStats.level + ", bikes owned " + ownedMotors);
+		Debug.Log("Achievements posted for " + avatarName + ": level " + PlayerStats.level);
 	}
 }

@@ -88,7 +88,7 @@ public static class TPIAPManager
 	/// </summary>
 	public static void PurchaseConsumableProduct(string productId, int consumeType)
 	{
-		PaymentTool.PurchaseProduct(productId, consumeType, PlayerStats.level, OnConsumablePaid, OnConsumableFailed);
+		PaymentTool.PurchaseProduct(productId, consumeType, PlayerStats.level, new Action<string>(OnConsumablePaid), new Action<string>(OnConsumableFailed));
 	}
 
 	static void OnNonconsumablePaid(string productId)
