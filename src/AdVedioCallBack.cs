@@ -122,9 +122,8 @@ public class AdVedioCallBack : MonoBehaviour
                 }
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    // Music is restored on fail only for ids 20–24, but on success it is restored
-                    // for every id.
-                    if (Id >= 20 && Id < 25)
+                    // Music is restored on fail for every video id (20–29 and 40).
+                    if (Id >= 20)
                     {
                         FakeAdsTool.ins.SetMusicMute(false);
                     }

@@ -32,9 +32,7 @@ public class BoxSaveManager
 
 	public static void LoadTreasureBoxInfo()
 	{
-		// Application.dataPath is read-only on many player platforms, so this path depends on
-		// where the game runs.
-		string filePath = Application.dataPath + "/Resources/boxSave.json";
+		string filePath = Application.persistentDataPath + "/boxSave.json";
 		if (File.Exists(filePath))
 		{
 			SaveBox boxSave = new SaveBox();
@@ -96,7 +94,7 @@ public class BoxSaveManager
 
 		string jsonStr = LitJson.JsonMapper.ToJson(save);
 		Debug.LogError("+++333:"+jsonStr);
-		string filePath = Application.dataPath + "/Resources/boxSave.json";
+		string filePath = Application.persistentDataPath + "/boxSave.json";
 		StreamWriter sw = new StreamWriter(filePath);
 
 		sw.Write(jsonStr);

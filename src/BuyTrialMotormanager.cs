@@ -42,6 +42,7 @@ public class BuyTrialMotormanager : MonoBehaviour
 		usdObj.SetActive(false);
 		goldObj.SetActive(false);
 		cashObj.SetActive(false);
+		btn_Buy.gameObject.SetActive(true);
 
 		if (motor.isIAP)
 		{

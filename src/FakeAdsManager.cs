@@ -72,8 +72,7 @@ public class FakeAdsManager : MonoBehaviour
 
     public static GamePageID gamePage = GamePageID.enterGameLoading;
     /// <summary>
-    /// The persistent instance spawns adsPrefab. A second copy of this object would instantiate the
-    /// prefab again.
+    /// The persistent instance spawns adsPrefab. A second copy of this object destroys itself.
     /// </summary>
     void Awake()
     {
@@ -81,6 +80,11 @@ public class FakeAdsManager : MonoBehaviour
         if (ins == null)
         {
             ins = this;
+        }
+        else
+        {
+            Destroy(gameObject);
+            return;
         }
         if (adsPrefab != null)
         {

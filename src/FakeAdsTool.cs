@@ -265,7 +265,7 @@ public class FakeAdsTool : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Saves the music mute state once on the first mute and restores it on the next call.
+	/// Saves the music mute state once on the first mute and restores it on the next unmute.
 	/// canRecoverMute stops a second mute from overwriting the saved state with true.
 	/// </summary>
 	public void SetMusicMute(bool _istrue)
@@ -276,7 +276,7 @@ public class FakeAdsTool : MonoBehaviour
 			canRecoverMute = true;
 			SingleMonoBehaviour<AudioManager>.Instance.MusicMute = true;
 		}
-		else if (canRecoverMute)
+		else if (!_istrue && canRecoverMute)
 		{
 			SingleMonoBehaviour<AudioManager>.Instance.MusicMute = musicMute;
 			canRecoverMute = false;

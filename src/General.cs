@@ -187,7 +187,7 @@ public class General : MonoBehaviour
             {
                 //drag end
                 dragging = false;
-                Gesture.DraggingEnd(inEvent.pos);
+                Gesture.DraggingEnd(lastPos);
             }
 
             if (draggingInitiated)

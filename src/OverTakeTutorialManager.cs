@@ -25,6 +25,7 @@ public class OverTakeTutorialManager : MonoBehaviour
 	public void ShowOverTakeTutorial()
 	{
 		this.target.gameObject.SetActive(true);
+		this.closeBtn.gameObject.SetActive(false);
 		this.targetScale.PlayForward();
 		this.PlayVideo();
 		this.time = Time.realtimeSinceStartup;

@@ -9,6 +9,7 @@ public class SaveBox
     public List<Box> boxList = new List<Box>();
 }
 
+[System.Serializable]
 public class Box
 {
     public int type;

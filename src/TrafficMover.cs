@@ -429,7 +429,7 @@ public class TrafficMover : MonoBehaviour
             curSpeed = Mathf.Max(0, curSpeed - 30 * GameStateManager.oneOverMsToKmhFactor * Time.deltaTime);
           }
           // Behind a car that hit a barrier, speed snaps to that car's speed minus 3 km/h.
-          if (frontCarHitBarrier)
+          else if (frontCarHitBarrier)
           {
             curSpeed = Mathf.Max(0, speedOfFrontCar - 3 * GameStateManager.oneOverMsToKmhFactor);
           }

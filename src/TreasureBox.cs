@@ -2,7 +2,7 @@ using UnityEngine;
 /// <summary>
 /// 宝箱类
 /// </summary>
-public class TreasureBox : MonoBehaviour
+public class TreasureBox
 {
 
     public TreasureBoxType boxType = TreasureBoxType.copperBox;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application: the platform (Android unless a test sets another), the data folder holding Resources/.
+// Stand-in for UnityEngine.Application: the platform (Android unless a test sets another), the writable data folder.
 using System;
 using System.IO;
 
@@ -11,13 +11,12 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.Android;
 
-		public static string dataPath
+		public static string persistentDataPath
 		{
 			get
 			{
-				string path = Path.Combine(savePath, "Assets");
-				Directory.CreateDirectory(Path.Combine(path, "Resources"));
-				return path;
+				Directory.CreateDirectory(savePath);
+				return savePath;
 			}
 		}
 

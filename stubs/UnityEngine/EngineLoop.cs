@@ -39,6 +39,7 @@ namespace UnityEngine
 			float scaled = dt * Time.timeScale;
 			float now = Time.time + scaled;
 			Time.deltaTime = scaled;
+			DestroyDue();
 			foreach (MonoBehaviour m in Behaviours().OfType<MonoBehaviour>().Where(m => !m.started).ToList())
 			{
 				if (Alive(m))
@@ -72,6 +73,12 @@ namespace UnityEngine
 			GUILayout.texts.Clear();
 			Broadcast("OnGUI");
 			Input.EndFrame();
+			DestroyDue();
+		}
+
+		/// <summary>Destroys what is due: at the end of a frame, and before the next one what was destroyed between frames (as in a scene's Awake).</summary>
+		static void DestroyDue()
+		{
 			foreach (var d in doomed.ToList())
 			{
 				if (d.at <= Time.time)

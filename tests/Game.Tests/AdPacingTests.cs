@@ -35,6 +35,9 @@ public class AdPacingTests
 		Adunion4Unity.Instance.AdandPayInit();
 		TestScene.Run(170, 1);
 		Assert.Equal(170f, PlayerPrefs.GetFloat("playerTotalTime", -1));
+		Ads();
+		TestScene.Run(1, 1);
+		Assert.Equal(171f, PlayerPrefs.GetFloat("playerTotalTime", -1));
 		Assert.Equal(GameTimeState.Front, ads.gameTimeState);
 		Assert.Equal(60, ads.cdTime);
 		Assert.False(ads.GetCanShowFullScreen());

@@ -191,6 +191,7 @@ public class BikePurchaseTests
 
 		GameStateManager.gameState = GameState.Game;
 		trial.Show(bikes[1]);
+		Assert.True(trial.btn_Buy.gameObject.activeSelf);
 		TestScene.Click(trial.btn_Close);
 		Assert.False(trial.gameObject.activeSelf);
 		Assert.Equal(GameState.Menu, GameStateManager.gameState);

@@ -5,7 +5,7 @@ using Xunit;
 
 public class SavedDataTests
 {
-	static string BoxFile => Application.dataPath + "/Resources/boxSave.json";
+	static string BoxFile => Application.persistentDataPath + "/boxSave.json";
 
 	[Fact]
 	public void BoxesAreWrittenToResourcesAndLoadedBack()

@@ -72,6 +72,11 @@ public class TrafficTests
 		Assert.Equal(100, SingleMonoBehaviour<GameManager>.Instance.GetOverTakeScore());
 		TestScene.Run(1f);
 		Assert.Equal(200, SingleMonoBehaviour<GameManager>.Instance.GetOverTakeScore());
+
+		bike.curSpeed = 0;
+		front.hasBeenHit = true;
+		TestScene.Run(1f);
+		Assert.True(front.isActive && front.curSpeed < 2 && On(front, "stop_left"));
 	}
 
 	[Fact]

@@ -203,5 +203,12 @@ public class VideoRewardTests
 		back.newHandleResult("0");
 		back.newHandleResult("2_13");
 		Assert.Equal("scf", log);
+
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		AdTool.ShowAdAndVideo(Free, 0, null, () => log += "f");
+		Assert.True(Muted);
+		Run(0.02f);
+		Assert.Equal("scff", log);
+		Assert.False(Muted);
 	}
 }
