@@ -7,9 +7,6 @@ using UnityEngine;
 /// </summary>
 public class InGameStoreManager : MonoBehaviour
 {
-	public InGameStoreManager()
-	{
-	}
 	private void Start()
 	{
 	}

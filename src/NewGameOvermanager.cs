@@ -7,9 +7,6 @@ using UnityEngine;
 /// </summary>
 public class NewGameOvermanager : MonoBehaviour
 {
-	public NewGameOvermanager()
-	{
-	}
 	private void Start()
 	{
 		if (this.overTime == null)

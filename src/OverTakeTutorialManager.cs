@@ -6,9 +6,6 @@ using UnityEngine.Video;
 /// </summary>
 public class OverTakeTutorialManager : MonoBehaviour
 {
-	public OverTakeTutorialManager()
-	{
-	}
 	private void Awake()
 	{
 		// The first instance keeps the static reference, and later instances do not replace it.

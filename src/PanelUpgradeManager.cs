@@ -7,9 +7,6 @@ using UnityEngine;
 /// </summary>
 public class PanelUpgradeManager : MonoBehaviour
 {
-	public PanelUpgradeManager()
-	{
-	}
 	private void Awake()
 	{
 		EventDelegate.Add(this.btnClose_1.onClick, new EventDelegate.Callback(this.Btn_CloseClick));

@@ -6,10 +6,6 @@ using UnityEngine;
 [RequireComponent(typeof(UISprite))]
 public class PictureAnimation : MonoBehaviour
 {
-	public PictureAnimation()
-	{
-	}
-
 	private void Start()
 	{
 		this.hasAnimation = false;
