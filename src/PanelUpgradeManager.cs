@@ -54,7 +54,7 @@ public class PanelUpgradeManager : MonoBehaviour
 		this.lblAvatarLevel.text = PlayerStats.level.ToString();
 		// Experience is divided by the requirement for level+1. The result drives the slider's 0
 		// to 1 fill.
-		this.sldAvatarLevel.value = (float)PlayerStats.experience / (float)Utility.CalculateExpToNextLevel(PlayerStats.level + 1);
+		this.sldAvatarLevel.value = (float)PlayerStats.experience / Utility.CalculateExpToNextLevel(PlayerStats.level + 1);
 	}
 	public void ShowTweenParticle(bool isbuy)
 	{
@@ -122,22 +122,22 @@ public class PanelUpgradeManager : MonoBehaviour
 		this.nextName.text = this.motor.name;
 		// A stat's maximum is its base plus max upgrades times the per-upgrade increment. For
 		// example, base 2 with 4 upgrades at 0.5 gives 4.
-		float num = this.curMotor.powerBase + (float)this.curMotor.powerUpgradeMax * MotorProperties.perUpgradeIncrement;
-		float num2 = this.motor.powerBase + (float)this.motor.powerUpgradeMax * MotorProperties.perUpgradeIncrement;
+		float num = this.curMotor.powerBase + this.curMotor.powerUpgradeMax * MotorProperties.perUpgradeIncrement;
+		float num2 = this.motor.powerBase + this.motor.powerUpgradeMax * MotorProperties.perUpgradeIncrement;
 		// Only the new bike's maximum sizes the bar, scaled by garageUiBarSize over maxUpgrade.
-		this.barPowerCur.width = (int)(num2 * (float)MenuGlobals.garageUiBarSize / (float)MotorProperties.maxUpgrade);
+		this.barPowerCur.width = (int)(num2 * MenuGlobals.garageUiBarSize / MotorProperties.maxUpgrade);
 		this.lblPowerCurMax.text = num.ToString();
 		this.lblPowerNextMax.text = num2.ToString();
 		this.lblPowerDifference.text = (num2 - num).ToString();
-		num = this.curMotor.handlingBase + (float)this.curMotor.handlingUpgradeMax * MotorProperties.perUpgradeIncrement;
-		num2 = this.motor.handlingBase + (float)this.motor.handlingUpgradeMax * MotorProperties.perUpgradeIncrement;
-		this.barHandlingCur.width = (int)(num2 * (float)MenuGlobals.garageUiBarSize / (float)MotorProperties.maxUpgrade);
+		num = this.curMotor.handlingBase + this.curMotor.handlingUpgradeMax * MotorProperties.perUpgradeIncrement;
+		num2 = this.motor.handlingBase + this.motor.handlingUpgradeMax * MotorProperties.perUpgradeIncrement;
+		this.barHandlingCur.width = (int)(num2 * MenuGlobals.garageUiBarSize / MotorProperties.maxUpgrade);
 		this.lblHandlingCurMax.text = num.ToString();
 		this.lblHandlingNextMax.text = num2.ToString();
 		this.lblHandlingDifference.text = (num2 - num).ToString();
-		num = this.curMotor.brakingBase + (float)this.curMotor.brakingUpgradeMax * MotorProperties.perUpgradeIncrement;
-		num2 = this.motor.brakingBase + (float)this.motor.brakingUpgradeMax * MotorProperties.perUpgradeIncrement;
-		this.barBrakingCur.width = (int)(num2 * (float)MenuGlobals.garageUiBarSize / (float)MotorProperties.maxUpgrade);
+		num = this.curMotor.brakingBase + this.curMotor.brakingUpgradeMax * MotorProperties.perUpgradeIncrement;
+		num2 = this.motor.brakingBase + this.motor.brakingUpgradeMax * MotorProperties.perUpgradeIncrement;
+		this.barBrakingCur.width = (int)(num2 * MenuGlobals.garageUiBarSize / MotorProperties.maxUpgrade);
 		this.lblBrakingCurMax.text = num.ToString();
 		this.lblBrakingNextMax.text = num2.ToString();
 		this.lblBrakingDifference.text = (num2 - num).ToString();

@@ -18,7 +18,7 @@ public class PictureAnimation : MonoBehaviour
 		}
 		this.play = this.startPlay;
 		// A speed of 0 or below is raised to 0.01, which avoids dividing by zero in Update.
-		if ((float)this.speed <= 0f)
+		if (this.speed <= 0f)
 		{
 			this.speed = 0.01f;
 		}
@@ -30,7 +30,7 @@ public class PictureAnimation : MonoBehaviour
 			this.time += MainManager.SmartRealTime;
 			// Each frame lasts 0.5/speed seconds. For example, a speed of 2 gives 0.25 s per
 			// frame.
-			if ((double)this.time >= 0.5 / this.speed)
+			if (this.time >= 0.5 / this.speed)
 			{
 				// After the last name, the animation wraps back to index 0.
 				this.id = ((this.id == this.pictureName.Length - 1) ? 0 : (this.id + 1));

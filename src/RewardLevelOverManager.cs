@@ -34,8 +34,6 @@ public class RewardLevelOverManager : MonoBehaviour
         // labels in VideoSuccess.
         btnVideoDouble.SetRewardType(CashOrGold.Cash, RewardType.x2, MotorMover.eatAllCash, MotorMover.eatAllGold, true);
 
-        int score = (int)GameManager.Instance.GetScore();
-
         gameObject.SetActive(true);
     }
 

@@ -107,7 +107,7 @@ public class UpgradeManager : MonoBehaviour
                 power.lblUpgradePrice.text = Utility.IntToStr(motorProperties.GetPowerUpgradePrice());
                 // Both branches hide the red dot, so affordability changes nothing shown here
                 // apart from the price label.
-                if ((int)(PlayerStats.totalCash) >= motorProperties.GetPowerUpgradePrice())
+                if (PlayerStats.totalCash >= motorProperties.GetPowerUpgradePrice())
                 {
                     power.RedDot.SetActive(false);
                 }
@@ -187,7 +187,7 @@ public class UpgradeManager : MonoBehaviour
                 handling.lblUpgradePrice.text = Utility.IntToStr(motorProperties.GetHandlingUpgradePrice());
 
                 // As with power, the red dot stays hidden whether or not the player can pay.
-                if ((int)(PlayerStats.totalCash) >= motorProperties.GetHandlingUpgradePrice())
+                if (PlayerStats.totalCash >= motorProperties.GetHandlingUpgradePrice())
                 {
                     handling.RedDot.SetActive(false);
                 }
@@ -263,7 +263,7 @@ public class UpgradeManager : MonoBehaviour
                 braking.lblUpgradePrice.text = Utility.IntToStr(motorProperties.GetBrakingUpgradePrice());
 
                 // Red dot stays hidden either way here too.
-                if ((int)(PlayerStats.totalCash) >= motorProperties.GetBrakingUpgradePrice())
+                if (PlayerStats.totalCash >= motorProperties.GetBrakingUpgradePrice())
                 {
                     braking.RedDot.SetActive(false);
                 }
@@ -320,11 +320,11 @@ public class UpgradeManager : MonoBehaviour
 
             // The price is read once and reused for both the check and the charge, so the label
             // and the deduction match.
-            if ((int)(PlayerStats.totalCash) >= upgradePrice)
+            if (PlayerStats.totalCash >= upgradePrice)
             {
                 // Deducts cash and raises the level before the UI refresh and the saves. The new
                 // level is then what gets drawn and written to storage.
-                PlayerStats.totalCash = (int)PlayerStats.totalCash - upgradePrice;
+                PlayerStats.totalCash -= upgradePrice;
                 _motor.powerUpgradeCur++;
                 HandleUpgradesUI(_motor);
                 SaveManager.SaveMotorStats();
@@ -381,9 +381,9 @@ public class UpgradeManager : MonoBehaviour
 
             int upgradePrice = _motor.GetHandlingUpgradePrice();
 
-            if ((int)(PlayerStats.totalCash) >= upgradePrice)
+            if (PlayerStats.totalCash >= upgradePrice)
             {
-                PlayerStats.totalCash = (int)PlayerStats.totalCash - upgradePrice;
+                PlayerStats.totalCash -= upgradePrice;
                 _motor.handlingUpgradeCur++;
                 HandleUpgradesUI(_motor);
                 SaveManager.SaveMotorStats();
@@ -438,9 +438,9 @@ public class UpgradeManager : MonoBehaviour
 
             int upgradePrice = _motor.GetBrakingUpgradePrice();
 
-            if ((int)(PlayerStats.totalCash) >= upgradePrice)
+            if (PlayerStats.totalCash >= upgradePrice)
             {
-                PlayerStats.totalCash = (int)PlayerStats.totalCash - upgradePrice;
+                PlayerStats.totalCash -= upgradePrice;
                 _motor.brakingUpgradeCur++;
                 HandleUpgradesUI(_motor);
                 SaveManager.SaveMotorStats();

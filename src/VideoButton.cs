@@ -1,4 +1,3 @@
-using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 using UnityEngine;
 public enum RewardType
@@ -218,20 +217,20 @@ public class VideoButton : MonoBehaviour
         // Any value other than Cash or Gold grants both currencies.
         if (money == CashOrGold.Cash)
         {
-            PlayerStats.totalCash = (ObscuredInt)(PlayerStats.totalCash) + cashReward;
-            PlayerStats.lifetimeCash = (ObscuredInt)(PlayerStats.lifetimeCash) + cashReward;
+            PlayerStats.totalCash += cashReward;
+            PlayerStats.lifetimeCash += cashReward;
         }
         else if (money == CashOrGold.Gold)
         {
-            PlayerStats.totalGold = (ObscuredInt)PlayerStats.totalGold + goldReward;
-            PlayerStats.lifetimeGold = (ObscuredInt)PlayerStats.lifetimeGold + goldReward;
+            PlayerStats.totalGold += goldReward;
+            PlayerStats.lifetimeGold += goldReward;
         }
         else
         {
-            PlayerStats.totalCash = (ObscuredInt)(PlayerStats.totalCash) + cashReward;
-            PlayerStats.lifetimeCash = (ObscuredInt)(PlayerStats.lifetimeCash) + cashReward;
-            PlayerStats.totalGold = (ObscuredInt)PlayerStats.totalGold + goldReward;
-            PlayerStats.lifetimeGold = (ObscuredInt)PlayerStats.lifetimeGold + goldReward;
+            PlayerStats.totalCash += cashReward;
+            PlayerStats.lifetimeCash += cashReward;
+            PlayerStats.totalGold += goldReward;
+            PlayerStats.lifetimeGold += goldReward;
         }
 
         SaveManager.SavePlayerStats();
