@@ -82,22 +82,21 @@ public class BuyTrialMotormanager : MonoBehaviour
 	public void Btn_BuyClick()
 	{
 		SingleMonoBehaviour<AudioManager>.Instance.PlayButtonClick();
-		MotorProperties _m = motor;
-		int price = _m.price;
+		int price = motor.price;
 
-		if (_m.isIAP)
+		if (motor.isIAP)
 		{
 			SingleMonoBehaviour<MenuMessageManager>.Instance.Show(MessageBoxType.Info, LanguageHelper.GetMessagePleaseWaitText(), LanguageHelper.GetOkText());
 			// Only starts the purchase; ownership is not set here. Until the result arrives, the
 			// player sees a please-wait message.
-			TPIAPManager.PurchaseNonconsumableProduct(_m.iapId_Android);
+			TPIAPManager.PurchaseNonconsumableProduct(motor.iapId_Android);
 		}
-		else if (_m.isGold)
+		else if (motor.isGold)
 		{
 			if (PlayerStats.totalGold >= price)
 			{
 				PlayerStats.totalGold -= price;
-				_m.isOwned = true;
+				motor.isOwned = true;
 				MotorManager.UpdateMotorOwningStates();
 				TPGameServicesManager.PostMenuAchievements();
 				MenuGlobals.isGlovesActive = false;
@@ -130,7 +129,7 @@ public class BuyTrialMotormanager : MonoBehaviour
 			if (PlayerStats.totalCash >= price)
 			{
 				PlayerStats.totalCash -= price;
-				_m.isOwned = true;
+				motor.isOwned = true;
 				MotorManager.UpdateMotorOwningStates();
 				TPGameServicesManager.PostMenuAchievements();
 				MenuGlobals.isGlovesActive = false;

@@ -282,10 +282,10 @@ public class InGameStoreManager : MonoBehaviour
 			PlayerStats.totalCash += 500000;
 			PlayerStats.lifetimeCash += 500000;
 			// The high bundle grants the bike at index 8.
-			MotorProperties motorProperties2 = SingleMonoBehaviour<MotorManager>.Instance.motorProperties[8];
-			if (!motorProperties2.isOwned)
+			MotorProperties motorProperties = SingleMonoBehaviour<MotorManager>.Instance.motorProperties[8];
+			if (!motorProperties.isOwned)
 			{
-				motorProperties2.isOwned = true;
+				motorProperties.isOwned = true;
 				MotorManager.UpdateMotorOwningStates();
 				SaveManager.SaveMotorStats();
 				StatisticsInfos.SendPlayerCarInfo();

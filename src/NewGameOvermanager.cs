@@ -69,34 +69,34 @@ public class NewGameOvermanager : MonoBehaviour
 	{
 		// The count of winning places is 3 or 4, since Random.Range with ints excludes the upper
 		// bound.
-		int num = UnityEngine.Random.Range(3, 5);
-		// At least num+1 rows are needed, so a loss can still land below the winning places.
-		if (this.rankPlayer.Length <= num)
+		int winnerCount = UnityEngine.Random.Range(3, 5);
+		// At least winnerCount+1 rows are needed, so a loss can still land below the winning places.
+		if (this.rankPlayer.Length <= winnerCount)
 		{
 			Debug.LogError("排名不够");
 			return;
 		}
-		int num2 = 0;
+		int playerIndex = 0;
 		if (_iswin)
 		{
-			// A win puts the player somewhere in the top num places. A loss puts them anywhere
-			// from num to the last row.
-			num2 = UnityEngine.Random.Range(0, num);
+			// A win puts the player somewhere in the top winnerCount places. A loss puts them
+			// anywhere from winnerCount to the last row.
+			playerIndex = UnityEngine.Random.Range(0, winnerCount);
 		}
 		else
 		{
-			num2 = UnityEngine.Random.Range(num, this.rankPlayer.Length);
+			playerIndex = UnityEngine.Random.Range(winnerCount, this.rankPlayer.Length);
 		}
-		this.SetRandomScore(num2);
+		this.SetRandomScore(playerIndex);
 		for (int i = 0; i < this.rankPlayer.Length; i++)
 		{
-			if (i == num2)
+			if (i == playerIndex)
 			{
 				this.rankPlayer[i].Show(i + 1, _iswin, true, SingleMonoBehaviour<GameManager>.Instance.GetScore());
 				this.player = this.rankPlayer[i];
 				this.playerName.text = this.rankPlayer[i].GetRandomName(true);
 			}
-			else if (i < num)
+			else if (i < winnerCount)
 			{
 				this.rankPlayer[i].Show(i + 1, true, false, this.playerScore[i]);
 			}

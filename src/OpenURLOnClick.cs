@@ -8,10 +8,10 @@ public class OpenURLOnClick : MonoBehaviour
 	/// </summary>
 	private void OnClick()
 	{
-		UILabel component = base.GetComponent<UILabel>();
-		if (component != null)
+		UILabel label = base.GetComponent<UILabel>();
+		if (label != null)
 		{
-			string urlAtPosition = component.GetUrlAtPosition(UICamera.lastWorldPosition);
+			string urlAtPosition = label.GetUrlAtPosition(UICamera.lastWorldPosition);
 			if (!string.IsNullOrEmpty(urlAtPosition))
 			{
 				Application.OpenURL(urlAtPosition);

@@ -122,25 +122,25 @@ public class PanelUpgradeManager : MonoBehaviour
 		this.nextName.text = this.motor.name;
 		// A stat's maximum is its base plus max upgrades times the per-upgrade increment. For
 		// example, base 2 with 4 upgrades at 0.5 gives 4.
-		float num = this.curMotor.powerBase + this.curMotor.powerUpgradeMax * MotorProperties.perUpgradeIncrement;
-		float num2 = this.motor.powerBase + this.motor.powerUpgradeMax * MotorProperties.perUpgradeIncrement;
+		float curMax = this.curMotor.powerBase + this.curMotor.powerUpgradeMax * MotorProperties.perUpgradeIncrement;
+		float nextMax = this.motor.powerBase + this.motor.powerUpgradeMax * MotorProperties.perUpgradeIncrement;
 		// Only the new bike's maximum sizes the bar, scaled by garageUiBarSize over maxUpgrade.
-		this.barPowerCur.width = (int)(num2 * MenuGlobals.garageUiBarSize / MotorProperties.maxUpgrade);
-		this.lblPowerCurMax.text = num.ToString();
-		this.lblPowerNextMax.text = num2.ToString();
-		this.lblPowerDifference.text = (num2 - num).ToString();
-		num = this.curMotor.handlingBase + this.curMotor.handlingUpgradeMax * MotorProperties.perUpgradeIncrement;
-		num2 = this.motor.handlingBase + this.motor.handlingUpgradeMax * MotorProperties.perUpgradeIncrement;
-		this.barHandlingCur.width = (int)(num2 * MenuGlobals.garageUiBarSize / MotorProperties.maxUpgrade);
-		this.lblHandlingCurMax.text = num.ToString();
-		this.lblHandlingNextMax.text = num2.ToString();
-		this.lblHandlingDifference.text = (num2 - num).ToString();
-		num = this.curMotor.brakingBase + this.curMotor.brakingUpgradeMax * MotorProperties.perUpgradeIncrement;
-		num2 = this.motor.brakingBase + this.motor.brakingUpgradeMax * MotorProperties.perUpgradeIncrement;
-		this.barBrakingCur.width = (int)(num2 * MenuGlobals.garageUiBarSize / MotorProperties.maxUpgrade);
-		this.lblBrakingCurMax.text = num.ToString();
-		this.lblBrakingNextMax.text = num2.ToString();
-		this.lblBrakingDifference.text = (num2 - num).ToString();
+		this.barPowerCur.width = (int)(nextMax * MenuGlobals.garageUiBarSize / MotorProperties.maxUpgrade);
+		this.lblPowerCurMax.text = curMax.ToString();
+		this.lblPowerNextMax.text = nextMax.ToString();
+		this.lblPowerDifference.text = (nextMax - curMax).ToString();
+		curMax = this.curMotor.handlingBase + this.curMotor.handlingUpgradeMax * MotorProperties.perUpgradeIncrement;
+		nextMax = this.motor.handlingBase + this.motor.handlingUpgradeMax * MotorProperties.perUpgradeIncrement;
+		this.barHandlingCur.width = (int)(nextMax * MenuGlobals.garageUiBarSize / MotorProperties.maxUpgrade);
+		this.lblHandlingCurMax.text = curMax.ToString();
+		this.lblHandlingNextMax.text = nextMax.ToString();
+		this.lblHandlingDifference.text = (nextMax - curMax).ToString();
+		curMax = this.curMotor.brakingBase + this.curMotor.brakingUpgradeMax * MotorProperties.perUpgradeIncrement;
+		nextMax = this.motor.brakingBase + this.motor.brakingUpgradeMax * MotorProperties.perUpgradeIncrement;
+		this.barBrakingCur.width = (int)(nextMax * MenuGlobals.garageUiBarSize / MotorProperties.maxUpgrade);
+		this.lblBrakingCurMax.text = curMax.ToString();
+		this.lblBrakingNextMax.text = nextMax.ToString();
+		this.lblBrakingDifference.text = (nextMax - curMax).ToString();
 	}
 	public void Btn_CloseClick()
 	{
@@ -160,24 +160,23 @@ public class PanelUpgradeManager : MonoBehaviour
 		if (this.buy)
 		{
 			SingleMonoBehaviour<AudioManager>.Instance.PlayButtonClick();
-			MotorProperties motorProperties = this.motor;
-			int price = motorProperties.price;
-			if (motorProperties.isIAP)
+			int price = this.motor.price;
+			if (this.motor.isIAP)
 			{
 				SingleMonoBehaviour<MenuMessageManager>.Instance.Show(MessageBoxType.Info, LanguageHelper.GetMessagePleaseWaitText(), LanguageHelper.GetOkText(), false, false, MessageBoxImage.None, string.Empty);
 				// An IAP bike is bought with no callbacks, so this panel is not updated from here
 				// when it succeeds.
-				TPIAPManager.PurchaseNonconsumableProduct(motorProperties.iapId_Android, null, null);
+				TPIAPManager.PurchaseNonconsumableProduct(this.motor.iapId_Android, null, null);
 				return;
 			}
-			if (motorProperties.isGold)
+			if (this.motor.isGold)
 			{
 				if (PlayerStats.totalGold >= price)
 				{
 					PlayerStats.totalGold -= price;
 					// Ownership is set and currency is taken before BuySuccess selects the bike
 					// and the saves run.
-					motorProperties.isOwned = true;
+					this.motor.isOwned = true;
 					this.BuySuccess();
 					MotorManager.UpdateMotorOwningStates();
 					TPGameServicesManager.PostMenuAchievements();
@@ -207,7 +206,7 @@ public class PanelUpgradeManager : MonoBehaviour
 				if (PlayerStats.totalCash >= price)
 				{
 					PlayerStats.totalCash -= price;
-					motorProperties.isOwned = true;
+					this.motor.isOwned = true;
 					this.BuySuccess();
 					MotorManager.UpdateMotorOwningStates();
 					TPGameServicesManager.PostMenuAchievements();

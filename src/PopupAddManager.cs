@@ -27,17 +27,17 @@ public class PopupAddManager
 		// No ads on critically low devices, after Remove Ads, or while Globals.gamesPlayed is 0.
 		if (!Globals.isCriticallyLowDevice && !PlayerStats.hasPermanentRemoveAds && Globals.gamesPlayed != 0)
 		{
-			bool flag = false;
+			bool canShowAd = false;
 			// Endless needs at least one game and over 240 s since the last menu ad. In-game needs
 			// more than 2 games, so 3 or more.
 			if ((adType == PopupAddType.EndlessAd && PlayerStats.gamesPlayedAfterLastAd > 0 && !(Globals.timeElapsedSinceLastMenuAd <= 240f)) || (adType == PopupAddType.InGameAd && PlayerStats.gamesPlayedAfterLastAd > numGamesToBePlayedToShowAd))
 			{
-				flag = true;
+				canShowAd = true;
 				// The timer resets once the conditions pass even if nothing is cached. The game
 				// counter resets only when an ad shows.
 				Globals.timeElapsedSinceLastMenuAd = 0f;
 			}
-			if (flag && TPAdmobManager.HasCachedInsterstitial())
+			if (canShowAd && TPAdmobManager.HasCachedInsterstitial())
 			{
 				TPAdmobManager.ShowInterstitial();
 				PlayerStats.gamesPlayedAfterLastAd = 0;

@@ -60,47 +60,47 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 		// Shortfall, e.g. price 85000 with 20000 held gives 65000, which picks the 70000 tier. A
 		// shortfall of zero or less falls into the smallest tier.
 		lastNeededCash = value - PlayerStats.totalCash;
-		int value2 = 0;
-		string text = string.Empty;
+		int packCash = 0;
+		string cashPrice = string.Empty;
 		MessageBoxImage messageImage = MessageBoxImage.None;
 		// Each threshold equals the offered amount, so tiers 1x to 4x cover the shortfall. Above
 		// 500000 the 1950000 offer is shown.
 		if (lastNeededCash <= 10000)
 		{
 			lastProductId = TPIAPManager.cash1xStr;
-			value2 = 10000;
-			text = TPIAPManager.cash1xPrice;
+			packCash = 10000;
+			cashPrice = TPIAPManager.cash1xPrice;
 			messageImage = MessageBoxImage.Cash1x;
 		}
 		else if (lastNeededCash <= 70000)
 		{
 			lastProductId = TPIAPManager.cash2xStr;
-			value2 = 70000;
-			text = TPIAPManager.cash2xPrice;
+			packCash = 70000;
+			cashPrice = TPIAPManager.cash2xPrice;
 			messageImage = MessageBoxImage.Cash2x;
 		}
 		else if (lastNeededCash <= 350000)
 		{
 			lastProductId = TPIAPManager.cash3xStr;
-			value2 = 350000;
-			text = TPIAPManager.cash3xPrice;
+			packCash = 350000;
+			cashPrice = TPIAPManager.cash3xPrice;
 			messageImage = MessageBoxImage.Cash3x;
 		}
 		else if (lastNeededCash <= 500000)
 		{
 			lastProductId = TPIAPManager.cash4xStr;
-			value2 = 500000;
-			text = TPIAPManager.cash4xPrice;
+			packCash = 500000;
+			cashPrice = TPIAPManager.cash4xPrice;
 			messageImage = MessageBoxImage.Cash4x;
 		}
 		else
 		{
 			lastProductId = TPIAPManager.cash5xStr;
-			value2 = 1950000;
-			text = TPIAPManager.cash5xPrice;
+			packCash = 1950000;
+			cashPrice = TPIAPManager.cash5xPrice;
 			messageImage = MessageBoxImage.Cash5x;
 		}
-		GetMenuMessageManager().Show(MessageBoxType.PopupIAPRequest, LanguageHelper.GetMessageStoreSellCashText(lastNeededCash, value2, text), LanguageHelper.GetBuyText(), true, true, messageImage);
+		GetMenuMessageManager().Show(MessageBoxType.PopupIAPRequest, LanguageHelper.GetMessageStoreSellCashText(lastNeededCash, packCash, cashPrice), LanguageHelper.GetBuyText(), true, true, messageImage);
 	}
 
 	public void HandleGoldPopup(int value, GameObject tObj, string tClass, string tMethod)
@@ -116,45 +116,45 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 		lastIsCash = false;
 		// Same tiering as cash, divided by 1000: 10, 70, 350, 500, 1950.
 		lastNeededGold = value - PlayerStats.totalGold;
-		int value2 = 0;
-		string text = string.Empty;
+		int packGold = 0;
+		string goldPrice = string.Empty;
 		MessageBoxImage messageImage = MessageBoxImage.None;
 		if (lastNeededGold <= 10)
 		{
 			lastProductId = TPIAPManager.gold1xStr;
-			value2 = 10;
-			text = TPIAPManager.gold1xPrice;
+			packGold = 10;
+			goldPrice = TPIAPManager.gold1xPrice;
 			messageImage = MessageBoxImage.Gold1x;
 		}
 		else if (lastNeededGold <= 70)
 		{
 			lastProductId = TPIAPManager.gold2xStr;
-			value2 = 70;
-			text = TPIAPManager.gold2xPrice;
+			packGold = 70;
+			goldPrice = TPIAPManager.gold2xPrice;
 			messageImage = MessageBoxImage.Gold2x;
 		}
 		else if (lastNeededGold <= 350)
 		{
 			lastProductId = TPIAPManager.gold3xStr;
-			value2 = 350;
-			text = TPIAPManager.gold3xPrice;
+			packGold = 350;
+			goldPrice = TPIAPManager.gold3xPrice;
 			messageImage = MessageBoxImage.Gold3x;
 		}
 		else if (lastNeededGold <= 500)
 		{
 			lastProductId = TPIAPManager.gold4xStr;
-			value2 = 500;
-			text = TPIAPManager.gold4xPrice;
+			packGold = 500;
+			goldPrice = TPIAPManager.gold4xPrice;
 			messageImage = MessageBoxImage.Gold4x;
 		}
 		else
 		{
 			lastProductId = TPIAPManager.gold5xStr;
-			value2 = 1950;
-			text = TPIAPManager.gold5xPrice;
+			packGold = 1950;
+			goldPrice = TPIAPManager.gold5xPrice;
 			messageImage = MessageBoxImage.Gold5x;
 		}
-		GetMenuMessageManager().Show(MessageBoxType.PopupIAPRequest, LanguageHelper.GetMessageStoreSellGoldText(lastNeededGold, value2, text), LanguageHelper.GetBuyText(), true, true, messageImage);
+		GetMenuMessageManager().Show(MessageBoxType.PopupIAPRequest, LanguageHelper.GetMessageStoreSellGoldText(lastNeededGold, packGold, goldPrice), LanguageHelper.GetBuyText(), true, true, messageImage);
 	}
 
 	/// <summary>
@@ -166,7 +166,7 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 		targetObj = tObj;
 		targetClass = tClass;
 		targetMethod = tMethod;
-		bool flag = false;
+		bool offerCash = false;
 		if (PlayerStats.totalKeys > 0)
 		{
 			// With a key held the cash fail text is shown; without one, the key fail text.
@@ -176,7 +176,7 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 			}
 			else
 			{
-				flag = true;
+				offerCash = true;
 			}
 		}
 		else if (PlayerStats.totalCash >= value)
@@ -197,9 +197,9 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 		}
 		else
 		{
-			flag = true;
+			offerCash = true;
 		}
-		if (flag)
+		if (offerCash)
 		{
 			lastIsCash = true;
 			lastNeededCash = value - PlayerStats.totalCash;
@@ -252,7 +252,7 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 		targetObj = tObj;
 		targetClass = tClass;
 		targetMethod = tMethod;
-		bool flag = false;
+		bool offerGold = false;
 		if (PlayerStats.totalKeys > 0)
 		{
 			if (TPIAPManager.requestState != 0)
@@ -261,7 +261,7 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 			}
 			else
 			{
-				flag = true;
+				offerGold = true;
 			}
 		}
 		else if (PlayerStats.totalGold >= value)
@@ -282,9 +282,9 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 		}
 		else
 		{
-			flag = true;
+			offerGold = true;
 		}
-		if (flag)
+		if (offerGold)
 		{
 			lastIsCash = false;
 			lastNeededGold = value - PlayerStats.totalGold;
@@ -341,78 +341,78 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 				// needed.
 				return string.Empty;
 			}
-			int value = 0;
-			string text;
+			int packCash = 0;
+			string cashPrice;
 			if (lastNeededCash <= 10000)
 			{
 				lastProductId = TPIAPManager.cash1xStr;
-				value = 10000;
-				text = TPIAPManager.cash1xPrice;
+				packCash = 10000;
+				cashPrice = TPIAPManager.cash1xPrice;
 			}
 			else if (lastNeededCash <= 70000)
 			{
 				lastProductId = TPIAPManager.cash2xStr;
-				value = 70000;
-				text = TPIAPManager.cash2xPrice;
+				packCash = 70000;
+				cashPrice = TPIAPManager.cash2xPrice;
 			}
 			else if (lastNeededCash <= 350000)
 			{
 				lastProductId = TPIAPManager.cash3xStr;
-				value = 350000;
-				text = TPIAPManager.cash3xPrice;
+				packCash = 350000;
+				cashPrice = TPIAPManager.cash3xPrice;
 			}
 			else if (lastNeededCash <= 500000)
 			{
 				lastProductId = TPIAPManager.cash4xStr;
-				value = 500000;
-				text = TPIAPManager.cash4xPrice;
+				packCash = 500000;
+				cashPrice = TPIAPManager.cash4xPrice;
 			}
 			else
 			{
 				lastProductId = TPIAPManager.cash5xStr;
-				value = 1950000;
-				text = TPIAPManager.cash5xPrice;
+				packCash = 1950000;
+				cashPrice = TPIAPManager.cash5xPrice;
 			}
-			return LanguageHelper.GetMessageStoreSellCashText(lastNeededCash, value, text);
+			return LanguageHelper.GetMessageStoreSellCashText(lastNeededCash, packCash, cashPrice);
 		}
 		lastNeededGold -= subCount;
 		if (lastNeededGold <= 0)
 		{
 			return string.Empty;
 		}
-		int value2 = 0;
-		string text2;
+		int packGold = 0;
+		string goldPrice;
 		if (lastNeededGold <= 10)
 		{
 			lastProductId = TPIAPManager.gold1xStr;
-			value2 = 10;
-			text2 = TPIAPManager.gold1xPrice;
+			packGold = 10;
+			goldPrice = TPIAPManager.gold1xPrice;
 		}
 		else if (lastNeededGold <= 70)
 		{
 			lastProductId = TPIAPManager.gold2xStr;
-			value2 = 70;
-			text2 = TPIAPManager.gold2xPrice;
+			packGold = 70;
+			goldPrice = TPIAPManager.gold2xPrice;
 		}
 		else if (lastNeededGold <= 350)
 		{
 			lastProductId = TPIAPManager.gold3xStr;
-			value2 = 350;
-			text2 = TPIAPManager.gold3xPrice;
+			packGold = 350;
+			goldPrice = TPIAPManager.gold3xPrice;
 		}
 		else if (lastNeededGold <= 500)
 		{
 			lastProductId = TPIAPManager.gold4xStr;
-			value2 = 500;
-			text2 = TPIAPManager.gold4xPrice;
+			packGold = 500;
+			goldPrice = TPIAPManager.gold4xPrice;
 		}
 		else
 		{
 			lastProductId = TPIAPManager.gold5xStr;
-			value2 = 1950;
-			text2 = TPIAPManager.gold5xPrice;
+			packGold = 1950;
+			goldPrice = TPIAPManager.gold5xPrice;
 		}
-		return LanguageHelper.GetMessageStoreSellGoldText(lastNeededGold, value2, text2);
+		return LanguageHelper.GetMessageStoreSellGoldText(lastNeededGold, packGold, goldPrice);
 	}
 
 	/// <summary>
@@ -447,12 +447,12 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 	/// </summary>
 	public void OnPopupSellResultClicked()
 	{
-		bool flag = false;
+		bool hasEnough = false;
 		if (lastProductId == TPIAPManager.keyStr)
 		{
 			if (PlayerStats.totalKeys >= 1)
 			{
-				flag = true;
+				hasEnough = true;
 			}
 		}
 		else if (lastIsCash)
@@ -460,21 +460,21 @@ public class PopupIAPManager : SingleMonoBehaviour<PopupIAPManager>
 			// Compares against the shortfall stored when the popup opened, not the full price.
 			if (PlayerStats.totalCash >= lastNeededCash)
 			{
-				flag = true;
+				hasEnough = true;
 			}
 		}
 		else if (PlayerStats.totalGold >= lastNeededGold)
 		{
-			flag = true;
+			hasEnough = true;
 		}
-		if (flag && targetObj != null && !string.IsNullOrEmpty(targetClass) && !string.IsNullOrEmpty(targetMethod))
+		if (hasEnough && targetObj != null && !string.IsNullOrEmpty(targetClass) && !string.IsNullOrEmpty(targetMethod))
 		{
 			MenuGlobals.UnblockButtons();
-			MonoBehaviour component = targetObj.GetComponent(targetClass) as MonoBehaviour;
+			MonoBehaviour target = targetObj.GetComponent(targetClass) as MonoBehaviour;
 			// targetClass must be found by Type.GetType from its plain name. targetMethod must be
 			// public and take no parameters, since Invoke passes none.
 			MethodInfo method = System.Type.GetType(targetClass).GetMethod(targetMethod);
-			method.Invoke(component, null);
+			method.Invoke(target, null);
 		}
 	}
 }
