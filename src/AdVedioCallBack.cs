@@ -35,12 +35,12 @@ public class AdVedioCallBack : MonoBehaviour
         Debug.Log("+++AdCallBack handleResult: " + result);
         if (!string.IsNullOrEmpty(result))
         {
-            string[] array = result.Split('_');
-            int status = int.Parse(array[0]);
+            string[] parts = result.Split('_');
+            int status = int.Parse(parts[0]);
             int Id = -1;
-            if (array.Length > 1)
+            if (parts.Length > 1)
             {
-                Id = int.Parse(array[1]);
+                Id = int.Parse(parts[1]);
                 // Banner (0–9) and native (30–39) results are dropped before any callback or
                 // cooldown logic runs.
                 if (Id < 10 || (Id < 40 && Id >= 30))
@@ -98,12 +98,12 @@ public class AdVedioCallBack : MonoBehaviour
         Debug.Log("+++AdCallBack newHandleResult: " + result);
         if (!string.IsNullOrEmpty(result))
         {
-            string[] array = result.Split('_');
-            int status = int.Parse(array[0]);
+            string[] parts = result.Split('_');
+            int status = int.Parse(parts[0]);
             int Id = -1;
-            if (array.Length > 1)
+            if (parts.Length > 1)
             {
-                Id = int.Parse(array[1]);
+                Id = int.Parse(parts[1]);
                 if (Id < 10 || (Id < 40 && Id >= 30))
                 {
                     return;
@@ -162,12 +162,12 @@ public class AdVedioCallBack : MonoBehaviour
     }
 
     /// <summary>
-    /// Arguments are success, fail and close, in that order. Passing null clears a slot.
+    /// Passing null clears a slot.
     /// </summary>
-    public void SetCallback(Action action, Action action1, Action action2)
+    public void SetCallback(Action successAction, Action failAction, Action closeAction)
     {
-        successCallback = action;
-        failCallBack = action1;
-        closeCallBack = action2;
+        successCallback = successAction;
+        failCallBack = failAction;
+        closeCallBack = closeAction;
     }
 }

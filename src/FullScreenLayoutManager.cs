@@ -27,11 +27,11 @@ public class FullScreenLayoutManager : MonoBehaviour
 		EventDelegate.Add(downloadBtn.onClick, Btn_DownLoadBtnClick);
 	}
 
-	public void Show(StoreShowManager _store, FakeFullScreenData _data_1, FakeVideoData _data_2, bool _isvideo)
+	public void Show(StoreShowManager _store, FakeFullScreenData _fullData, FakeVideoData _videoData, bool _isvideo)
 	{
 		store = _store;
-		fullData = _data_1;
-		videoData = _data_2;
+		fullData = _fullData;
+		videoData = _videoData;
 		isvideo = _isvideo;
 
 		//show videoObj or fullscreenObj

@@ -175,9 +175,9 @@ public class TrafficMover : MonoBehaviour
     }
   }
 
-  public void SetTargetSpeed(float num)
+  public void SetTargetSpeed(float speed)
   {
-    targetSpeed = num;
+    targetSpeed = speed;
   }
 
   private void Update()

@@ -131,19 +131,19 @@ public class VideoButton : MonoBehaviour
         }
     }
 
-    public void SetCashOrGold(CashOrGold _type_1)
+    public void SetCashOrGold(CashOrGold _money)
     {
-        money = _type_1;
+        money = _money;
     }
 
     /// <summary>
     /// When needSub is set, the base amount is taken off a multiplied reward when it is granted,
     /// but the tip still shows the full amount.
     /// </summary>
-    public void SetRewardType(CashOrGold _type_1, RewardType _type_2, int _cash, int _gold, bool _needSub)
+    public void SetRewardType(CashOrGold _money, RewardType _rewardType, int _cash, int _gold, bool _needSub)
     {
-        money = _type_1;
-        rewardType = _type_2;
+        money = _money;
+        rewardType = _rewardType;
         rewardCashCount = _cash;
         rewardGoldCount = _gold;
         needSubStart = _needSub;

@@ -59,12 +59,12 @@ public class VideoLayoutManager : MonoBehaviour
 		EventDelegate.Add(playBtn.onClick, Btn_PlayBtnClick);
 	}
 
-	public void Show(StoreShowManager _store,FullScreenLayoutManager _layout,FakeFullScreenData _data_1, FakeVideoData _data_2, VideoPlayer _player, bool _isvideo)
+	public void Show(StoreShowManager _store,FullScreenLayoutManager _layout,FakeFullScreenData _fullScreenData, FakeVideoData _videoData, VideoPlayer _player, bool _isvideo)
 	{
 		store = _store;
 		fullscreenLayout = _layout;
-		fullScreenData = _data_1;
-		videoData = _data_2;
+		fullScreenData = _fullScreenData;
+		videoData = _videoData;
 		player = _player;
 		isVideo = _isvideo;
 		//完成初始化
