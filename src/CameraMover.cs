@@ -130,9 +130,6 @@ public class CameraMover : MonoBehaviour
 		// Looking sideways also slides the camera: 45 degrees adds 0.18.
 		strafeTranslation += currentLookAngle * 0.004f;
 		
-		Vector3 position = cameraTrans.position;
-		float strafeCameraX = position.y;
-		
 		float oldStrafeCameraX = oldStrafeX;
 		float oldStrafeCameraZ = oldStrafeZ;
 		
@@ -154,7 +151,7 @@ public class CameraMover : MonoBehaviour
 		
 		// Height follows the parent plus the wheelie offset. With no wheelie it settles 0.1 below
 		// the parent.
-		strafeCameraX = parentTrans.position.y + wheelieHeightTarget;
+		float cameraY = parentTrans.position.y + wheelieHeightTarget;
 		oldStrafeCameraX = Mathf.Lerp(oldStrafeCameraX, strafeTranslation, strafeDamping * Time.deltaTime);
 		
 		Quaternion rotation = cameraTrans.rotation;
@@ -170,7 +167,7 @@ public class CameraMover : MonoBehaviour
 		cameraTrans.rotation = rotation;
 		
 		cameraTrans.position = new Vector3(parentTrans.position.x + oldStrafeCameraX + offsetTranslation.x - rotationTranslation.x,
-		                                   strafeCameraX, 
+		                                   cameraY, 
 		                                   parentTrans.position.z + oldStrafeCameraZ + offsetTranslation.z - rotationTranslation.z);
 		
 		oldStrafeX = oldStrafeCameraX;

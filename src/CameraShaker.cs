@@ -110,10 +110,9 @@ public class CameraShaker : MonoBehaviour
     private static float GetPixelWidth(Transform cachedTransform, Camera cachedCamera)
     {
         Vector3 position = cachedTransform.position;
-        Vector3 position2 = cachedCamera.WorldToScreenPoint(position - cachedTransform.forward * 0.01f);
-        Vector3 screenPoint = position2;
-        screenPoint = ((position2.x > 0f) ? (screenPoint - Vector3.right) : (screenPoint + Vector3.right));
-        screenPoint = ((position2.y > 0f) ? (screenPoint - Vector3.up) : (screenPoint + Vector3.up));
+        Vector3 screenPoint = cachedCamera.WorldToScreenPoint(position - cachedTransform.forward * 0.01f);
+        screenPoint = ((screenPoint.x > 0f) ? (screenPoint - Vector3.right) : (screenPoint + Vector3.right));
+        screenPoint = ((screenPoint.y > 0f) ? (screenPoint - Vector3.up) : (screenPoint + Vector3.up));
         screenPoint = cachedCamera.ScreenToWorldPoint(screenPoint);
         return 1f / Vector3.Distance(cachedTransform.InverseTransformPoint(position), cachedTransform.InverseTransformPoint(screenPoint));
     }

@@ -237,10 +237,10 @@ public class EffectManager : SingleMonoBehaviour<EffectManager>
 
 		if (GameStateManager.isRaining)
 		{
-			// The value is in km/h. At 100 km/h the start speed is -6.6.
-			float currentSpeedMS = motorMover.GetSpeedKmh();
+			// At 100 km/h the start speed is -6.6.
+			float currentSpeedKmh = motorMover.GetSpeedKmh();
 			rainTrans.position = motorTrans.position + rainShiftVec;
-			rainParticles.startSpeed = -0.066f * currentSpeedMS;
+			rainParticles.startSpeed = -0.066f * currentSpeedKmh;
 
 			if (isInTunnel)
 			{
@@ -251,8 +251,8 @@ public class EffectManager : SingleMonoBehaviour<EffectManager>
 			{
 				// Splashes fall from 1500 at a standstill to 0 at 150 km/h. Lifetime stays at 0.3
 				// up to 20 km/h and reaches 0.1 at 40 km/h.
-				rainSplashParticles.emissionRate = Mathf.Clamp(1500f - 10f * currentSpeedMS, 0f, 1500f);
-				rainSplashParticles.startLifetime = Mathf.Clamp(0.5f - 0.01f * currentSpeedMS, 0.1f, 0.3f);
+				rainSplashParticles.emissionRate = Mathf.Clamp(1500f - 10f * currentSpeedKmh, 0f, 1500f);
+				rainSplashParticles.startLifetime = Mathf.Clamp(0.5f - 0.01f * currentSpeedKmh, 0.1f, 0.3f);
 
 				// Thunder time only accumulates outside tunnels.
 				thunderTimer += Time.deltaTime;

@@ -23,14 +23,14 @@ public class PanelRotator : MonoBehaviour
 	/// </summary>
 	private void FixedUpdate()
 	{
-		if (!(shakeIntensity < 0f))
+		if (shakeIntensity >= 0f)
 		{
 			shakeIntensity -= shakeDecay * Time.deltaTime;
 			// At a 0.02 s step t is 0.4, smoothing the move toward each new random angle.
 			float t = Time.deltaTime * shakeSmoothTimeCoeff;
-			float z = Random.Range(0f - shakeIntensity, shakeIntensity);
-			z = (oldShakeZ = Mathf.Lerp(oldShakeZ, z, t));
-			trans.localRotation = Quaternion.Euler(0f, 0f, z);
+			float z = Random.Range(-shakeIntensity, shakeIntensity);
+			oldShakeZ = Mathf.Lerp(oldShakeZ, z, t);
+			trans.localRotation = Quaternion.Euler(0f, 0f, oldShakeZ);
 		}
 	}
 

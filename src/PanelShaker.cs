@@ -19,7 +19,7 @@ public class PanelShaker : MonoBehaviour
 
 	private void Update()
 	{
-		if (!(shakeIntensity < 0f))
+		if (shakeIntensity >= 0f)
 		{
 			shakeIntensity -= shakeDecay * Time.deltaTime;
 			trans.position = originPosition + Random.insideUnitSphere * shakeIntensity;

@@ -489,20 +489,18 @@ public class TrafficMover : MonoBehaviour
           }
           if (canChangeLane)
           {
-            float motorPosZ2 = motorMover.GetPosZ();
-            float posz2 = GetPosZ();
             if (Globals.driveOnLeft && GameStateManager.difficultyMode == DifficultyMode.TwoWay)
             {
               // Lane changes happen only while the car is ahead of the motor by between the
               // minimum and maximum distance.
-              if (posz2 > motorPosZ2 + laneChangeMinDistance && posz2 < motorPosZ2 + laneChangeMaxDistance)
+              if (posz > motorPosZ + laneChangeMinDistance && posz < motorPosZ + laneChangeMaxDistance)
               {
                 TrafficSegment tempSegment = SingleMonoBehaviour<TrafficManager>.Instance.GetTrafficSegment();
                 // Edge lanes can only move inward. A middle lane exists only with more than two
                 // lanes, and it picks a side at random.
                 if (laneId == tempSegment.oppositeLanes.Count - 1)
                 {
-                  if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId - 1, false, posz2))
+                  if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId - 1, false, posz))
                   {
                     // In this mode a lower index lies to the right, so moving down signals right.
                     StartChangingLane(laneId - 1, tempSegment.oppositeLanes[laneId - 1]);
@@ -511,7 +509,7 @@ public class TrafficMover : MonoBehaviour
                 }
                 else if (laneId == 0)
                 {
-                  if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId + 1, false, posz2))
+                  if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId + 1, false, posz))
                   {
                     StartChangingLane(laneId + 1, tempSegment.oppositeLanes[laneId + 1]);
                     isSignalingLeft = true;
@@ -523,7 +521,7 @@ public class TrafficMover : MonoBehaviour
                   // odds.
                   if (Random.Range(0, 2) == 0)
                   {
-                    if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId - 1, false, posz2))
+                    if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId - 1, false, posz))
                     {
                       StartChangingLane(laneId - 1, tempSegment.oppositeLanes[laneId - 1]);
                       isSignalingRight = true;
@@ -531,7 +529,7 @@ public class TrafficMover : MonoBehaviour
                   }
                   else
                   {
-                    if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId + 1, false, posz2))
+                    if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId + 1, false, posz))
                     {
                       StartChangingLane(laneId + 1, tempSegment.oppositeLanes[laneId + 1]);
                       isSignalingLeft = true;
@@ -542,12 +540,12 @@ public class TrafficMover : MonoBehaviour
             }
             else
             {
-              if (posz2 > motorPosZ2 + laneChangeMinDistance && posz2 < motorPosZ2 + laneChangeMaxDistance)
+              if (posz > motorPosZ + laneChangeMinDistance && posz < motorPosZ + laneChangeMaxDistance)
               {
                 TrafficSegment tempSegment = SingleMonoBehaviour<TrafficManager>.Instance.GetTrafficSegment();
                 if (laneId == tempSegment.lanes.Count - 1)
                 {
-                  if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId - 1, false, posz2))
+                  if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId - 1, false, posz))
                   {
                     // Here a lower index lies to the left.
                     StartChangingLane(laneId - 1, tempSegment.lanes[laneId - 1]);
@@ -556,7 +554,7 @@ public class TrafficMover : MonoBehaviour
                 }
                 else if (laneId == 0)
                 {
-                  if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId + 1, false, posz2))
+                  if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId + 1, false, posz))
                   {
                     StartChangingLane(laneId + 1, tempSegment.lanes[laneId + 1]);
                     isSignalingRight = true;
@@ -566,7 +564,7 @@ public class TrafficMover : MonoBehaviour
                 {
                   if (Random.Range(0, 2) == 0)
                   {
-                    if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId - 1, false, posz2))
+                    if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId - 1, false, posz))
                     {
                       StartChangingLane(laneId - 1, tempSegment.lanes[laneId - 1]);
                       isSignalingLeft = true;
@@ -574,7 +572,7 @@ public class TrafficMover : MonoBehaviour
                   }
                   else
                   {
-                    if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId + 1, false, posz2))
+                    if (SingleMonoBehaviour<TrafficManager>.Instance.IsLaneAvailableOnPoint(laneId + 1, false, posz))
                     {
                       StartChangingLane(laneId + 1, tempSegment.lanes[laneId + 1]);
                       isSignalingRight = true;
