@@ -30,7 +30,7 @@ public class PopupAddManager
 			bool canShowAd = false;
 			// Endless needs at least one game and over 240 s since the last menu ad. In-game needs
 			// more than 2 games, so 3 or more.
-			if ((adType == PopupAddType.EndlessAd && PlayerStats.gamesPlayedAfterLastAd > 0 && !(Globals.timeElapsedSinceLastMenuAd <= 240f)) || (adType == PopupAddType.InGameAd && PlayerStats.gamesPlayedAfterLastAd > numGamesToBePlayedToShowAd))
+			if ((adType == PopupAddType.EndlessAd && PlayerStats.gamesPlayedAfterLastAd > 0 && Globals.timeElapsedSinceLastMenuAd > 240f) || (adType == PopupAddType.InGameAd && PlayerStats.gamesPlayedAfterLastAd > numGamesToBePlayedToShowAd))
 			{
 				canShowAd = true;
 				// The timer resets once the conditions pass even if nothing is cached. The game
